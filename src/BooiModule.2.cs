@@ -1,0 +1,88 @@
+/*
+ * Enumerates the lines of a reader closure's text reader and exposes each one as a string through
+ * both the generic and non-generic enumerator interfaces. The constructor stores the closure and
+ * then calls Reset to build the inner line enumerator, so MoveNext works right after construction.
+ * MoveNext advances that inner enumerator and caches each line, which both Current properties
+ * return.
+ */
+namespace booi
+{
+    using System;
+    using System.Collections;
+    using Boo.Lang;
+    using Boo.Lang.Compiler;
+    using Boo.Lang.Compiler.Ast;
+    using Boo.Lang.Compiler.TypeSystem;
+    using Boo.Lang.Compiler.Steps;
+
+    [System.Runtime.CompilerServices.CompilerGlobalScope]
+    public sealed partial class BooiModule
+    {
+
+        internal sealed partial class LineGenerator : Boo.Lang.GenericGenerator<string>
+        {
+
+            [Serializable]
+            internal partial class Enumerator : System.Collections.Generic.IEnumerator<string>, System.IDisposable, System.ICloneable
+            {
+
+                public Enumerator(BooiModule.ReaderClosure closure)
+                {
+                    // The closure must be stored before Reset runs, because Reset reads its
+                    // reader.
+                    this.source = closure;
+                    this.Reset();
+                }
+
+                public virtual void Reset()
+                {
+                    // Replaces the inner enumerator with a new one built from the closure's
+                    // reader.
+                    this.lines = Boo.Lang.Runtime.TextReaderEnumerator.lines(source.reader).GetEnumerator();
+                }
+
+                object System.Collections.IEnumerator.Current
+                {
+                    get
+                    {
+                        return this.current;
+                    }
+                }
+
+                public virtual string Current
+                {
+                    get
+                    {
+                        return this.current;
+                    }
+                }
+
+                public virtual bool MoveNext()
+                {
+                    if (this.lines.MoveNext())
+                    {
+                        string line = this.lines.Current;
+                        // Once the lines run out, MoveNext returns false and current keeps the
+                        // last line.
+                        this.current = line;
+                        return true;
+                    }
+                    return false;
+                }
+
+                public virtual object Clone()
+                {
+                    Enumerator copy = this;
+                    // MemberwiseClone is shallow, so the clone shares this inner enumerator and
+                    // advancing either one advances both.
+                    return copy.MemberwiseClone();
+                }
+
+                public virtual void Dispose()
+                {
+                    this.lines.Dispose();
+                }
+            }
+        }
+    }
+}
