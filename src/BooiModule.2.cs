@@ -15,16 +15,36 @@ namespace booi
     using Boo.Lang.Compiler.TypeSystem;
     using Boo.Lang.Compiler.Steps;
 
-    [System.Runtime.CompilerServices.CompilerGlobalScope]
     public sealed partial class BooiModule
     {
+
+        internal class ReaderClosure
+        {
+            public System.IO.TextReader reader;
+        }
 
         internal sealed partial class LineGenerator : Boo.Lang.GenericGenerator<string>
         {
 
+            private BooiModule.ReaderClosure closure;
+
+            public LineGenerator(BooiModule.ReaderClosure closure)
+            {
+                this.closure = closure;
+            }
+
+            public override System.Collections.Generic.IEnumerator<string> GetEnumerator()
+            {
+                return new Enumerator(this.closure);
+            }
+
             [Serializable]
             internal partial class Enumerator : System.Collections.Generic.IEnumerator<string>, System.IDisposable, System.ICloneable
             {
+
+                private BooiModule.ReaderClosure source;
+                private System.Collections.Generic.IEnumerator<string> lines;
+                private string current;
 
                 public Enumerator(BooiModule.ReaderClosure closure)
                 {

@@ -1,5 +1,5 @@
 /*
- * Wraps a line-by-line enumeration over generator.aq in a string enumerator that can restart, copy
+ * Wraps a line-by-line enumeration over generator.reader in a string enumerator that can restart, copy
  * itself and release its source. The constructor calls Reset, which builds the inner enumerator;
  * MoveNext advances it and caches each line in _current, which both Current properties return.
  */
@@ -18,13 +18,22 @@ namespace booi
     {
         internal sealed partial class LinesGenerator: Boo.Lang.GenericGenerator<System.String>
         {
+            private BooiModule.ReaderClosure closure;
+            public LinesGenerator(BooiModule.ReaderClosure closure)
+            {
+                this.closure = closure;
+            }
+            public override System.Collections.Generic.IEnumerator<System.String> GetEnumerator()
+            {
+                return new Enumerator(closure);
+            }
             [Serializable()]
             internal class Enumerator: System.Collections.Generic.IEnumerator<System.String>, System.IDisposable, System.ICloneable
             {
-                private BooiModule.h generator;
+                private BooiModule.ReaderClosure generator;
                 private System.Collections.Generic.IEnumerator<System.String> _enumerator;
                 private System.String _current;
-                public Enumerator(BooiModule.h generator) : base()
+                public Enumerator(BooiModule.ReaderClosure generator) : base()
                 {
                     this.generator = generator;
                     // Reset must run here so _enumerator is set before the first MoveNext, which
@@ -33,7 +42,7 @@ namespace booi
                 }
                 public virtual void Reset()
                 {
-                    _enumerator = Boo.Lang.Runtime.TextReaderEnumerator.lines(generator.aq).GetEnumerator();
+                    _enumerator = Boo.Lang.Runtime.TextReaderEnumerator.lines(generator.reader).GetEnumerator();
                 }
                 object System.Collections.IEnumerator.Current
                 {
