@@ -9,6 +9,7 @@ namespace booi
 {
     using System;
     using System.Collections;
+    using System.Linq;
     using Boo.Lang;
     using Boo.Lang.Compiler;
     using Boo.Lang.Compiler.Ast;
@@ -21,6 +22,27 @@ namespace booi
         internal class ReaderClosure
         {
             public System.IO.TextReader reader;
+        }
+
+        public static int Main(string[] argv)
+        {
+            string name = argv.Length > 0 ? argv[0] : "-";
+            ReaderClosure closure = new ReaderClosure();
+            closure.reader = name == "-" ? Console.In : System.IO.File.OpenText(name);
+            BooCompiler compiler = new BooCompiler();
+            compiler.Parameters.Input.Add(new Boo.Lang.Compiler.IO.StringInput(name, string.Join("\n", new LinesGenerator(closure))));
+            compiler.Parameters.Pipeline = new Boo.Lang.Compiler.Pipelines.CompileToMemory();
+            CompilerContext context = compiler.Run();
+            foreach (CompilerError error in context.Errors)
+            {
+                Console.Error.WriteLine(error.ToString());
+            }
+            if (context.Errors.Count > 0)
+            {
+                return 1;
+            }
+            context.GeneratedAssembly.EntryPoint.Invoke(null, new object[] { argv.Skip(1).ToArray() });
+            return 0;
         }
 
         internal sealed partial class LineGenerator : Boo.Lang.GenericGenerator<string>
