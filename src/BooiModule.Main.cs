@@ -103,10 +103,9 @@ namespace booi
                 {
                     if (this.lines.MoveNext())
                     {
-                        string line = this.lines.Current;
                         // Once the lines run out, MoveNext returns false and current keeps the
                         // last line.
-                        this.current = line;
+                        this.current = this.lines.Current;
                         return true;
                     }
                     return false;
@@ -114,10 +113,9 @@ namespace booi
 
                 public virtual object Clone()
                 {
-                    Enumerator copy = this;
                     // MemberwiseClone is shallow, so the clone shares this inner enumerator and
                     // advancing either one advances both.
-                    return copy.MemberwiseClone();
+                    return this.MemberwiseClone();
                 }
 
                 public virtual void Dispose()

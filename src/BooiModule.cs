@@ -67,8 +67,7 @@ namespace booi
                         // it is null.
                         return false;
                     }
-                    System.String line = _enumerator.Current;
-                    _current = line;
+                    _current = _enumerator.Current;
                     return true;
                 }
                 public virtual object Clone()
