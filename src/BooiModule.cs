@@ -1,5 +1,5 @@
 /*
- * Wraps a line-by-line enumeration over generator.reader in a string enumerator that can restart, copy
+ * Wraps a line-by-line enumeration over source.reader in a string enumerator that can restart, copy
  * itself and release its source. The constructor calls Reset, which builds the inner enumerator;
  * MoveNext advances it and caches each line in _current, which both Current properties return.
  */
@@ -30,19 +30,19 @@ namespace booi
             [Serializable()]
             internal class Enumerator: System.Collections.Generic.IEnumerator<System.String>, System.IDisposable, System.ICloneable
             {
-                private BooiModule.ReaderClosure generator;
+                private BooiModule.ReaderClosure source;
                 private System.Collections.Generic.IEnumerator<System.String> _enumerator;
                 private System.String _current;
-                public Enumerator(BooiModule.ReaderClosure generator) : base()
+                public Enumerator(BooiModule.ReaderClosure source) : base()
                 {
-                    this.generator = generator;
+                    this.source = source;
                     // Reset must run here so _enumerator is set before the first MoveNext, which
                     // would otherwise throw.
                     Reset();
                 }
                 public virtual void Reset()
                 {
-                    _enumerator = Boo.Lang.Runtime.TextReaderEnumerator.lines(generator.reader).GetEnumerator();
+                    _enumerator = Boo.Lang.Runtime.TextReaderEnumerator.lines(source.reader).GetEnumerator();
                 }
                 object System.Collections.IEnumerator.Current
                 {
